@@ -28,9 +28,10 @@ namespace NativeStandIns
         /// </summary>
         public const string ActionsXml =
             "<Menus>" +
-            "<Menu caption=\"Rename filter\" id=\"Rename\" startsGroup=\"0\" enabled=\"1\"/>" +
+            "<Menu caption=\"Refresh results\" id=\"Refresh\" startsGroup=\"0\" enabled=\"1\"/>" +
+            "<Menu caption=\"Rename filter\" id=\"Rename\" startsGroup=\"1\" enabled=\"1\"/>" +
             "<Menu caption=\"Delete filter\" id=\"Delete\" startsGroup=\"0\" enabled=\"1\"/>" +
-            "<Menu caption=\"Export results\" id=\"Export\" startsGroup=\"1\" enabled=\"0\"/>" +
+            "<Menu caption=\"Export results\" id=\"Export\" startsGroup=\"0\" enabled=\"0\"/>" +
             "</Menus>";
 
         [DllImport("user32", CharSet = CharSet.Auto)]

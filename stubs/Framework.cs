@@ -282,8 +282,8 @@ namespace GfiAppFramework
 
         protected override void WndProc(ref Message m)
         {
-            // Only application messages (from 0x400 on) are shown, not the system's own.
-            if (m.Msg >= 0x400)
+            // Only application messages are shown: Mono itself uses 0x400 to 0x403 and 0x2000 on.
+            if (m.Msg > 0x403 && m.Msg < 0x2000)
             {
                 m_listReceived.Items.Add(String.Format("Message 0x{0:X} wParam {1} lParam {2}", m.Msg, m.WParam, m.LParam));
             }

@@ -120,7 +120,6 @@ namespace AnalyzeUI.Tests
             IntPtr pText = text == null ? IntPtr.Zero : Marshal.StringToHGlobalAuto(text);
             SendMessage(Page.Handle, msg, (IntPtr)wParam, pText);
             Marshal.FreeHGlobal(pText);
-            Application.DoEvents();
         }
 
         public static void Click(LinkLabel link)
