@@ -468,13 +468,14 @@ namespace AnalyzeUI
                     else
                     {
                         //If the method is marked for calling in the background, just fly by and post it, don't wait.
-                        bool bMethodSpecifiedAsLongRunning = false;
-                        // The variable is true only when run_in_background is exactly "1". It is
-                        // passed as the fourth argument to SendRequest.
-                        if ((node.Attributes.GetNamedItem("run_in_background") != null)
-                            && (node.Attributes.GetNamedItem("run_in_background").Value == "1"))
+                        bool bMethodSpecifiedAsLongRunning = true;
+                        // The variable is false when run_in_background is missing or is anything
+                        // other than "1". Only the exact value "1" leaves it on. It is passed as
+                        // the fourth argument to SendRequest.
+                        if ((node.Attributes.GetNamedItem("run_in_background") == null)
+                            || (node.Attributes.GetNamedItem("run_in_background").Value != "1"))
                         {
-                            bMethodSpecifiedAsLongRunning = true;
+                            bMethodSpecifiedAsLongRunning = false;
                         }//End if any of the previous conditions succeeded.
                         if (strEntityToInvokeActionOn != "")
                         {
