@@ -185,9 +185,9 @@ namespace GfiAppFramework
 
         /// <summary>
         /// Delivers the request to the target page's OnRequest and returns its answer. A request to
-        /// run in the background is posted to the target's thread and answers null. The console
-        /// loads the target module first when p_bLoadTarget asks for it; here every module is
-        /// made on demand by GetPagePart.
+        /// run in the background is posted to the target's thread and answers null. p_bLoadTarget
+        /// (true where the page wants the target created first) needs nothing here: GetPagePart
+        /// makes every module on demand.
         /// </summary>
         public object SendRequest(string senderId, string targetId, string method, bool p_bRunInBackground, bool p_bLoadTarget = false, params object[] list)
         {
