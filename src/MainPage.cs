@@ -555,7 +555,7 @@ namespace AnalyzeUI
                     string strXML = "<module>" +
                         "  <call module='" + sModuleName + "' method='" + IDS_ModuleComm_FilterNameMethod + "'>" +
                         "    <params>" +
-                        "      <param name='ToolName' value='" + moduleDetails.ID + "'/>" +
+                        "      <param name='ToolName' value='" + System.Security.SecurityElement.Escape(moduleDetails.ID) + "'/>" +
                         "    </params>" +
                         "  </call>" +
                         "</module>";
@@ -725,6 +725,7 @@ namespace AnalyzeUI
                             ret = strKey;
                         }
                     }
+                    rk.Close();
                 }
             }
             catch (Exception err)
@@ -759,12 +760,14 @@ namespace AnalyzeUI
                     else
                     {
                         ret = IDN_InstalledPrerequisite_ReportCenter;   
+                        rk.Close();
 
                         //Report Pack - Check if Report Pack is installed
                         rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(sReportCenterRootKey + "\\" + Properties.Resources.ReportPackRegistryKeyRelativeToReportPack);
                         if (rk != null)
                         {
                             ret = IDN_InstalledPrerequisite_ReportPack;
+                            rk.Close();
                             GFILog.LogInfo("ReportPack is installed.");
                         }
                         else
@@ -1089,9 +1092,9 @@ namespace AnalyzeUI
                 }
                 else
                 {
-                    // With no actions, the panel is removed from the navigation column rather than
-                    // hidden. Later calls still fill its list but it is not added back here.
-                    this.navigationControl.Controls.Remove(this.actnavCommonTasks);
+                    // With no actions, the panel is hidden, not removed from the navigation column,
+                    // so that a later list can show it again.
+                    this.actnavCommonTasks.Visible = false;
                 }
             }
             catch (Exception e)

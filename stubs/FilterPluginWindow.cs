@@ -24,9 +24,9 @@ namespace NativeStandIns
         const int WM_MODULECOMM = 0x400 + 14;
 
         /// <summary>
-        /// The plug-in's actions, as GetActions returns them.
+        /// The plug-in's actions, as GetActions returns them. A test may set another list.
         /// </summary>
-        public const string ActionsXml =
+        public static string ActionsXml =
             "<Menus>" +
             "<Menu caption=\"Refresh results\" id=\"Refresh\" startsGroup=\"0\" enabled=\"1\"/>" +
             "<Menu caption=\"Rename filter\" id=\"Rename\" startsGroup=\"1\" enabled=\"1\"/>" +

@@ -115,6 +115,28 @@ namespace AnalyzeUI.Tests
                 host.Select(host.FilterTree, "Missing patches");
                 Assert.Equal(2, host.Windows.Length);
                 Assert.True(window.Visible);
+
+                // A name with an apostrophe still reaches the plug-in.
+                host.Framework.SendRequest("idScanFiltersUI", host.Page.ID, "from framework", false, false,
+                    RuleTests.AddNewFilter("2", "Bob's ports"));
+                host.Select(host.FilterTree, "Bob's ports");
+                Assert.Equal("Scan_SubNodesUIBob's ports", host.Windows.Single(w => w.Visible).FilterName);
+
+                // A filter with no actions hides Common Tasks; the next one with actions shows it again.
+                string strActions = FilterPluginWindow.ActionsXml;
+                try
+                {
+                    FilterPluginWindow.ActionsXml = "<Menus/>";
+                    host.Select(host.FilterTree, "Auto-remediation");
+                    Assert.False(host.CommonTasks.Visible);
+                }
+                finally
+                {
+                    FilterPluginWindow.ActionsXml = strActions;
+                }
+                host.Select(host.FilterTree, "Missing patches");
+                Assert.True(host.CommonTasks.Visible);
+                Assert.Equal(5, host.CommonTasks.ActionsList.Count);
             }
         }
 
