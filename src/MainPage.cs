@@ -46,7 +46,7 @@ namespace AnalyzeUI
         /// so the values must stay distinct.
         /// </summary>
         const int WM_FrameworkParentHandle = 0x400 + 28;
-        const int WM_ModuleComm = (0x400 + 27);
+        const int WM_ModuleCommToPlugin = (0x400 + 27);
         const int WM_NOTIFY_PLUGIN = 0x400 + 17; //AWM_NotifyPlugIn  
 
         //AnalyzeUI.dll -> MaintenanceUI.dll messages //
@@ -276,7 +276,7 @@ namespace AnalyzeUI
                         break;
                     // Nothing is done for this message here. base.WndProc still receives it
                     // through finally.
-                    case WM_ModuleComm:     //We sent this message to the plugin as a call to ModuleCommToPlugin function.
+                    case WM_ModuleCommToPlugin:     //We sent this message to the plugin as a call to ModuleCommToPlugin function.
                         {
                             String strData =
                                 Marshal.PtrToStringAuto(m.LParam);
@@ -1148,7 +1148,7 @@ namespace AnalyzeUI
                     IntPtr ptrUpdateString = Marshal.StringToCoTaskMemUni(xml);
                     SendMessage(
                         windowhandle,
-                        MainPage.WM_ModuleComm,
+                        MainPage.WM_ModuleCommToPlugin,
                         (IntPtr)0,
                         ptrUpdateString);
                     Marshal.FreeCoTaskMem(ptrUpdateString);
