@@ -974,7 +974,7 @@ namespace AnalyzeUI
             moduleDetails.ID = id;
             // A zero handle means the plugin window is not loaded yet. The first selection of the
             // node creates it.
-            moduleDetails.WindowHandle = (IntPtr)0;
+            moduleDetails.WindowHandle = IntPtr.Zero;
             moduleDetails.Dll = dll;
             moduleDetails.isAutoRemediationFilter = isAutoRemediationFilter;
             newNode.Tag = moduleDetails;
@@ -1014,7 +1014,7 @@ namespace AnalyzeUI
                 SetWindowPos(m_hForm, MainPage.HWND_TOP, 0, 0,
                     panelPageContent.Width, panelPageContent.Height, 0x164);
                 // The whole plugin window is invalidated and repainted at once after the move.
-                InvalidateRgn(m_hForm, (IntPtr)0, false);
+                InvalidateRgn(m_hForm, IntPtr.Zero, false);
                 UpdateWindow(m_hForm);
             }//End of the if block.
         }
@@ -1149,7 +1149,7 @@ namespace AnalyzeUI
                     SendMessage(
                         windowhandle,
                         MainPage.WM_ModuleCommToPlugin,
-                        (IntPtr)0,
+                        IntPtr.Zero,
                         ptrUpdateString);
                     Marshal.FreeCoTaskMem(ptrUpdateString);
                 }
@@ -1219,10 +1219,10 @@ namespace AnalyzeUI
                                 // The plugin window is hidden before WM_OnHide is sent, so it is
                                 // already out of view while it handles the message.
                                 SetWindowPos(m_hForm, MainPage.HWND_BOTTOM, 0, 0, 0, 0, MainPage.SWP_HIDEWINDOW);
-                                SendMessage(m_hForm, MainPage.WM_OnHide, (IntPtr)0, (IntPtr)0);
+                                SendMessage(m_hForm, MainPage.WM_OnHide, IntPtr.Zero, IntPtr.Zero);
                                 // The handle is cleared so that the next filter selection sees a
                                 // change and shows its window again.
-                                m_hForm = (IntPtr)0;
+                                m_hForm = IntPtr.Zero;
                             }
                         }//End if(base.ActivePagePart != null)
                         if (e.Node.Text != "")
@@ -1247,7 +1247,7 @@ namespace AnalyzeUI
 
                             if (nFilterType > -1)
                             {
-                                IntPtr hFilterModule = (IntPtr)0;
+                                IntPtr hFilterModule = IntPtr.Zero;
                                 object objectHandleAsModuleHandle = null;
 
                                 // The framework is asked for the native module handle of the
@@ -1268,7 +1268,7 @@ namespace AnalyzeUI
                                         SendMessage(
                                             hFilterModule,
                                             MainPage.WM_ModuleNameChanged,
-                                            (IntPtr)0,
+                                            IntPtr.Zero,
                                             (IntPtr)nFilterType);
                                     }
                                 }
@@ -1289,7 +1289,7 @@ namespace AnalyzeUI
                         bSubNodesDllIsUsed = true;
 
                         IntPtr hTool = md.WindowHandle;
-                        IntPtr hFilter = (IntPtr)0;
+                        IntPtr hFilter = IntPtr.Zero;
                         if (hTool.ToInt32() == 0)
                         {
                             // The plugin window is created on the first selection of a filter node
@@ -1310,7 +1310,7 @@ namespace AnalyzeUI
                         }
                         // The plugin is notified on every selection, whether the window is new or
                         // reused.
-                        SendMessage(md.WindowHandle, MainPage.WM_NOTIFY_PLUGIN, (IntPtr)0, (IntPtr)0);
+                        SendMessage(md.WindowHandle, MainPage.WM_NOTIFY_PLUGIN, IntPtr.Zero, IntPtr.Zero);
 
                         GenerateActionsList();
 
@@ -1320,14 +1320,14 @@ namespace AnalyzeUI
                             if (m_hForm.ToInt32() != 0)
                             {
                                 SetWindowPos(m_hForm, MainPage.HWND_BOTTOM, 0, 0, 0, 0, MainPage.SWP_HIDEWINDOW);
-                                SendMessage(m_hForm, MainPage.WM_OnHide, (IntPtr)0, (IntPtr)0);
+                                SendMessage(m_hForm, MainPage.WM_OnHide, IntPtr.Zero, IntPtr.Zero);
                             }
                             m_hForm = hFilter;
                             // The tool is re-parented to the content panel before it is placed, so
                             // the position and size below are taken relative to the panel.
                             SetToolParent(this.panelPageContent.Handle, this.Handle, md.Dll);
                             SetWindowPos(m_hForm, MainPage.HWND_TOP, 0, 0, this.panelPageContent.Width, this.panelPageContent.Height, 0x164);
-                            SendMessage(m_hForm, MainPage.WM_OnShow, (IntPtr)0, (IntPtr)0);
+                            SendMessage(m_hForm, MainPage.WM_OnShow, IntPtr.Zero, IntPtr.Zero);
 
                             base.ActivePagePart = null;
                         }//End of if(m_hForm != hFilter)
@@ -1345,7 +1345,7 @@ namespace AnalyzeUI
                                 // If no window has been created yet, the framework is asked for
                                 // the module's handle by the node's ID. A null or zero answer
                                 // leaves the handle at zero, and the messages below are skipped.
-                                IntPtr hFilterModule = (IntPtr)0;
+                                IntPtr hFilterModule = IntPtr.Zero;
                                 object objectHandleAsModuleHandle = null;
 
                                 objectHandleAsModuleHandle = this.Framework.SendRequest(
@@ -1374,7 +1374,7 @@ namespace AnalyzeUI
                                 SendMessage(
                                     md.WindowHandle,
                                     MainPage.WM_ModuleNameChanged,
-                                    (IntPtr)0,
+                                    IntPtr.Zero,
                                     ptrUpdateString);
 
                                 Marshal.FreeCoTaskMem(ptrUpdateString);
@@ -1386,7 +1386,7 @@ namespace AnalyzeUI
                                 SendMessage(
                                     md.WindowHandle,
                                     MainPage.WM_FrameworkParentHandle,
-                                    (IntPtr)0,
+                                    IntPtr.Zero,
                                     ptrUpdateString);
 
                                 Marshal.FreeCoTaskMem(ptrUpdateString);
@@ -1530,8 +1530,8 @@ namespace AnalyzeUI
                 if (m_hForm.ToInt32() != 0)
                 {
                     SetWindowPos(m_hForm, MainPage.HWND_BOTTOM, 0, 0, 0, 0, MainPage.SWP_HIDEWINDOW);
-                    SendMessage(m_hForm, MainPage.WM_OnHide, (IntPtr)0, (IntPtr)0);
-                    m_hForm = (IntPtr)0;
+                    SendMessage(m_hForm, MainPage.WM_OnHide, IntPtr.Zero, IntPtr.Zero);
+                    m_hForm = IntPtr.Zero;
                 }
 
                 //Results filtering category hides ResultFilters tree view navigation panel
