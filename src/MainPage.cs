@@ -1430,7 +1430,7 @@ namespace AnalyzeUI
             else
             {
                 // The active part is known to be non-null here, so its context menu is used.
-                this.treeNavPanelReports.ContextMenuStrip = (base.ActivePagePart as PageControl).ContextMenuStrip;
+                this.treeNavPanelReports.ContextMenuStrip = base.ActivePagePart.ContextMenuStrip;
             }
 
 
@@ -1601,7 +1601,7 @@ namespace AnalyzeUI
             }
             else
             {
-                this.treeNavPanelAnalyze.ContextMenuStrip = (base.ActivePagePart as PageControl).ContextMenuStrip;
+                this.treeNavPanelAnalyze.ContextMenuStrip = base.ActivePagePart.ContextMenuStrip;
             }            
         }// End of the treeNavPanelAnalyze_AfterSelect method.
         
@@ -1648,7 +1648,7 @@ namespace AnalyzeUI
                     {
                         // OnShow is sent only when a page part exists for the ID, so the report
                         // page can refresh its controls.
-                        this.treeNavPanelReportPack.ContextMenuStrip = (base.ActivePagePart as PageControl).ContextMenuStrip;
+                        this.treeNavPanelReportPack.ContextMenuStrip = base.ActivePagePart.ContextMenuStrip;
                         // notification to refrest control state 
                         base.Framework.SendRequest(this.ID, strPageObjectID, IDS_Request_Method_OnShow, false, false, null);
                     }                    
