@@ -628,7 +628,7 @@ namespace AnalyzeUI
             {
                 // The range 0 to 2 covers the three category constants. Any other value returns
                 // null without searching.
-                if (p_nFilterType >= 0 && p_nFilterType <= 2)
+                if (p_nFilterType >= IDN_FilterType_CompleteScans && p_nFilterType <= IDN_FilterType_NetworkAndSoftwareAudit)
                 {
                     for (int i = 0; i < this.treeNavPanelReports.Nodes.Count; i++)
                     {
@@ -655,7 +655,7 @@ namespace AnalyzeUI
                             break;
                         }
                     }//end of for(int i = 0; i < this.treeNavPanelReports.Nodes.Count; i++)
-                }//end if(p_nFilterType >= 0 && p_nFilterType <= 2)
+                }//end if(p_nFilterType >= IDN_FilterType_CompleteScans && p_nFilterType <= IDN_FilterType_NetworkAndSoftwareAudit)
             }
             catch (Exception e)
             {
@@ -918,7 +918,7 @@ namespace AnalyzeUI
                 {                      
                     int nFilterType = f.CurFilterCategory;
                     // Filters with a category outside 0 to 2 have no parent node and are skipped.
-                    if (nFilterType >= 0 && nFilterType <= 2)
+                    if (nFilterType >= IDN_FilterType_CompleteScans && nFilterType <= IDN_FilterType_NetworkAndSoftwareAudit)
                     {
                         bool bIsAutoRemediationFilter = false;
 
@@ -937,7 +937,7 @@ namespace AnalyzeUI
                             "Scan_SubNodesUI" + strName, 
                             "subnodesui.dll",
                             bIsAutoRemediationFilter);
-                    }//end if(nFilterType >= 0 && nFilterType <= 2)
+                    }//end if(nFilterType >= IDN_FilterType_CompleteScans && nFilterType <= IDN_FilterType_NetworkAndSoftwareAudit)
                     f.MoveNextFilter(ref strName);
                 }//end while(strName != "" && strName != null)
 
@@ -1717,7 +1717,7 @@ namespace AnalyzeUI
                         "ScanFiltersUI" == node.Attributes.GetNamedItem("caller").Value &&
                         IDS_ModuleComm_Method_AddNewFilter == node.Attributes.GetNamedItem("method").Value)
                     {
-                        int nFilterType = 0;
+                        int nFilterType = IDN_FilterType_CompleteScans;
 
                         XmlNode nodeFilterTypeParam = node.SelectSingleNode("params/param[@name='p_strNewFilterType']");
 
@@ -1746,7 +1746,7 @@ namespace AnalyzeUI
                             strNewFilterName = nodeFilterNameParam.Attributes.GetNamedItem("value").Value;
 
                             // Filters with an empty name or a type outside 0 to 2 are not added.
-                            if (!String.IsNullOrEmpty(strNewFilterName) && nFilterType >= 0 && nFilterType <= 2)
+                            if (!String.IsNullOrEmpty(strNewFilterName) && nFilterType >= IDN_FilterType_CompleteScans && nFilterType <= IDN_FilterType_NetworkAndSoftwareAudit)
                             {  
                                 TreeNode parent = null;
 
@@ -1857,7 +1857,7 @@ namespace AnalyzeUI
                 while (!String.IsNullOrEmpty(strName))
                 {
                     int nFilterType = f.CurFilterCategory;
-                    if (nFilterType >= 0 && nFilterType <= 2)
+                    if (nFilterType >= IDN_FilterType_CompleteScans && nFilterType <= IDN_FilterType_NetworkAndSoftwareAudit)
                     {
                         try
                         {
@@ -1908,7 +1908,7 @@ namespace AnalyzeUI
                         {
                             break;
                         }
-                    }//end if(nFilterType >= 0 && nFilterType <= 2)
+                    }//end if(nFilterType >= IDN_FilterType_CompleteScans && nFilterType <= IDN_FilterType_NetworkAndSoftwareAudit)
                     f.MoveNextFilter(ref strName);
                 }//end while(strName != "" && strName != null)
             }
