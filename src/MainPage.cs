@@ -277,10 +277,6 @@ namespace AnalyzeUI
                     // Nothing is done for this message here. base.WndProc still receives it
                     // through finally.
                     case WM_ModuleCommToPlugin:     //We sent this message to the plugin as a call to ModuleCommToPlugin function.
-                        {
-                            String strData =
-                                Marshal.PtrToStringAuto(m.LParam);
-                        }
                         break;
                     case WM_UPDATETOOLBAR:  //comes after "ToolsSet" event from DLLs
                         {
@@ -548,10 +544,7 @@ namespace AnalyzeUI
                 ModuleDetailsForTree moduleDetails = this.treeNavPanelReports.SelectedNode.Tag as ModuleDetailsForTree;
                 if (moduleDetails.WindowHandle.ToInt32() != 0)
                 {
-                    string sModuleName = this.ID;
-                    // The module name is always "Scan_SubNodesUI"; the page ID assigned just above
-                    // is overwritten.
-                    sModuleName = "Scan_SubNodesUI";
+                    string sModuleName = "Scan_SubNodesUI";
                     string strXML = "<module>" +
                         "  <call module='" + sModuleName + "' method='" + IDS_ModuleComm_FilterNameMethod + "'>" +
                         "    <params>" +
@@ -1108,9 +1101,7 @@ namespace AnalyzeUI
         {
             try
             {
-                string sModuleName = this.ID;
-                // As above, the target module name is always "Scan_SubNodesUI".
-                sModuleName = "Scan_SubNodesUI";
+                string sModuleName = "Scan_SubNodesUI";
                 // The action ID is placed in a sibling of call, not inside it, so the plugin reads
                 // it from module/action.
                 string strXML = "<module><call module=\"" + sModuleName + "\"/><action id=\"" +
@@ -1208,10 +1199,9 @@ namespace AnalyzeUI
                     if (strPageObjectID != "")
                     {
                         //This is where the magic/work happens.
-                        PageControl pc = base.Framework.GetPagePart(strPageObjectID);
                         // Setting the active part is what switches the content area to the
                         // category's page.
-                        base.ActivePagePart = pc;
+                        base.ActivePagePart = base.Framework.GetPagePart(strPageObjectID);
                         if (base.ActivePagePart != null)
                         {
                             if (m_hForm.ToInt32() != 0)
@@ -1540,8 +1530,7 @@ namespace AnalyzeUI
                 this.actionsNavigationPanelExHelp.Hide();
 
                 //This is where the magic/work happens
-                PageControl pc = base.Framework.GetPagePart(strPageObjectID);
-                base.ActivePagePart = pc;
+                base.ActivePagePart = base.Framework.GetPagePart(strPageObjectID);
             }
             else
             {
@@ -1638,8 +1627,7 @@ namespace AnalyzeUI
                 if (strPageObjectID != "")
                 {
                     //This is where the magic/work happens.
-                    PageControl pc = base.Framework.GetPagePart(strPageObjectID);
-                    base.ActivePagePart = pc;
+                    base.ActivePagePart = base.Framework.GetPagePart(strPageObjectID);
                     if (base.ActivePagePart == null)
                     {
                         this.treeNavPanelReportPack.ContextMenuStrip = null;
@@ -2096,10 +2084,9 @@ namespace AnalyzeUI
 
             try
             {
-                string sModuleName = this.ID;
                 // The context menu sends the same XML form as the action panel links, using the
                 // clicked item's tag as the action ID.
-                sModuleName = "Scan_SubNodesUI";
+                string sModuleName = "Scan_SubNodesUI";
 
                 string strXML = "<module><call module=\"" + sModuleName + "\"/><action id=\"" +
                     ((ToolStripItem)sender).Tag + "\"/></module>";
