@@ -1802,7 +1802,7 @@ namespace AnalyzeUI
                     }
                 }
                 
-                string strLeParameters;
+                string strParameters;
 
                 // Only the first argument is used, and only when it is a string and the method is
                 // the framework relay.
@@ -1810,12 +1810,12 @@ namespace AnalyzeUI
                 {
                     if (method == IDS_OnRequest_Method_FromFramework)
                     {
-                        strLeParameters = list[0] as string;
+                        strParameters = list[0] as string;
 
-                        if (strLeParameters != "")
+                        if (strParameters != "")
                         {
-                            ModuleComm_AddNewFilter(strLeParameters);
-                        }//End if(strLeParameters != "")
+                            ModuleComm_AddNewFilter(strParameters);
+                        }//End if(strParameters != "")
                     }//End if(method == IDS_OnRequest_Method_FromFramework).
                 }
             }
