@@ -11,7 +11,7 @@ using Xunit;
 namespace AnalyzeUI.Tests
 {
     /// <summary>
-    /// One test for each job of shared/JOBS.md, started as the host or the user starts it.
+    /// One test for each job the page offers, started as the host or the user starts it.
     /// </summary>
     public class JobTests
     {
@@ -26,7 +26,7 @@ namespace AnalyzeUI.Tests
         }
 
         [Fact]
-        public void J1_OpenPage_BuildsTheTreesAndShowsScanResults()
+        public void OpenPage_BuildsTheTreesAndShowsScanResults()
         {
             using (PageHost host = new PageHost())
             {
@@ -42,7 +42,7 @@ namespace AnalyzeUI.Tests
         }
 
         [Fact]
-        public void J2_SwitchCategory_ShowsItsPageAndOnlyItsPanels()
+        public void SwitchCategory_ShowsItsPageAndOnlyItsPanels()
         {
             using (PageHost host = new PageHost())
             {
@@ -70,7 +70,7 @@ namespace AnalyzeUI.Tests
         }
 
         [Fact]
-        public void J3_OpenFilterCategory_SendsTheFilterTypeToItsModule()
+        public void OpenFilterCategory_SendsTheFilterTypeToItsModule()
         {
             using (PageHost host = new PageHost())
             {
@@ -85,7 +85,7 @@ namespace AnalyzeUI.Tests
         }
 
         [Fact]
-        public void J4_OpenStoredFilter_LoadsItsPluginWindowOnceAndListsItsActions()
+        public void OpenStoredFilter_LoadsItsPluginWindowOnceAndListsItsActions()
         {
             using (PageHost host = new PageHost())
             {
@@ -141,7 +141,7 @@ namespace AnalyzeUI.Tests
         }
 
         [Fact]
-        public void J5_RunFilterAction_FromCommonTasksAndFromTheTreeMenu()
+        public void RunFilterAction_FromCommonTasksAndFromTheTreeMenu()
         {
             using (PageHost host = new PageHost())
             {
@@ -162,7 +162,7 @@ namespace AnalyzeUI.Tests
         }
 
         [Fact]
-        public void J6_Help_OpensTheResultsFilteringTopic()
+        public void Help_OpensTheResultsFilteringTopic()
         {
             using (PageHost host = new PageHost())
             {
@@ -172,7 +172,7 @@ namespace AnalyzeUI.Tests
         }
 
         [Fact]
-        public void J7_ReportingTree_WithoutReportPack_OffersDownloadAndReportCenter()
+        public void ReportingTree_WithoutReportPack_OffersDownloadAndReportCenter()
         {
             using (PageHost host = new PageHost())
             {
@@ -187,7 +187,7 @@ namespace AnalyzeUI.Tests
         }
 
         [Fact]
-        public void J8_StatusBarMessage_SetsTheStatusText()
+        public void StatusBarMessage_SetsTheStatusText()
         {
             using (PageHost host = new PageHost())
             {
@@ -197,7 +197,7 @@ namespace AnalyzeUI.Tests
         }
 
         [Fact]
-        public void J8_ModuleCommFromPluginAndToolbarUpdates_ActOnTheFilters()
+        public void ModuleCommFromPluginAndToolbarUpdates_ActOnTheFilters()
         {
             using (PageHost host = new PageHost())
             {
@@ -227,7 +227,7 @@ namespace AnalyzeUI.Tests
         }
 
         [Fact]
-        public void J8_BroadcastMessages_ReachTheirModules()
+        public void BroadcastMessages_ReachTheirModules()
         {
             using (PageHost host = new PageHost())
             {
@@ -249,7 +249,7 @@ namespace AnalyzeUI.Tests
         }
 
         [Fact]
-        public void J9_RefreshRequest_RebuildsTheFilterTreeOnlyWhenAFilterIsMissing()
+        public void RefreshRequest_RebuildsTheFilterTreeOnlyWhenAFilterIsMissing()
         {
             using (PageHost host = new PageHost())
             {
@@ -269,7 +269,7 @@ namespace AnalyzeUI.Tests
         }
 
         [Fact]
-        public void J9_AddNewFilterRequest_AddsTheFilterUnderItsCategory()
+        public void AddNewFilterRequest_AddsTheFilterUnderItsCategory()
         {
             using (PageHost host = new PageHost())
             {
@@ -280,7 +280,7 @@ namespace AnalyzeUI.Tests
         }
 
         [Fact]
-        public void J10_SelectPagePart_SelectsTheAnalyzeNodeOfEachID()
+        public void SelectPagePart_SelectsTheAnalyzeNodeOfEachID()
         {
             using (PageHost host = new PageHost())
             {
@@ -301,7 +301,7 @@ namespace AnalyzeUI.Tests
         }
 
         [Fact]
-        public void J11_SelectAndLeavePage_ClearStatusAndReachTheActivePart()
+        public void SelectAndLeavePage_ClearStatusAndReachTheActivePart()
         {
             using (PageHost host = new PageHost())
             {
@@ -320,7 +320,7 @@ namespace AnalyzeUI.Tests
         }
 
         [Fact]
-        public void J12_Resize_GivesTheShownFilterWindowThePanelSize()
+        public void Resize_GivesTheShownFilterWindowThePanelSize()
         {
             using (PageHost host = new PageHost())
             {
