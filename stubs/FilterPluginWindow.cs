@@ -15,7 +15,7 @@ namespace NativeStandIns
         // Messages that the page sends to the plug-in.
         const int WM_ModuleNameChanged = 0x400 + 16;
         const int WM_NOTIFY_PLUGIN = 0x400 + 17;
-        const int WM_ModuleComm = 0x400 + 27;
+        const int WM_ModuleCommToPlugin = 0x400 + 27;
         const int WM_FrameworkParentHandle = 0x400 + 28;
         const int WM_OnHide = 0x400 + 31;
         const int WM_OnShow = 0x400 + 32;
@@ -90,7 +90,7 @@ namespace NativeStandIns
         {
             switch (m.Msg)
             {
-                case WM_ModuleComm:
+                case WM_ModuleCommToPlugin:
                     OnModuleComm(Marshal.PtrToStringUni(m.LParam));
                     break;
                 case WM_ModuleNameChanged:
