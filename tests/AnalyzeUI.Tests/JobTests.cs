@@ -191,7 +191,7 @@ namespace AnalyzeUI.Tests
         {
             using (PageHost host = new PageHost())
             {
-                host.Send(PageHost.WM_SETSTATUSBARTEXT, "Scanning computers");
+                host.Send(MainPage.WM_SETSTATUSBARTEXT, "Scanning computers");
                 Assert.Equal("Scanning computers", host.Framework.StatusText);
             }
         }
@@ -207,14 +207,14 @@ namespace AnalyzeUI.Tests
                 FilterPluginWindow window = host.Windows.Single(w => w.Visible);
 
                 string strScanStatus = "<module><call caller=\"SecurityScannerUI\" module=\"MainApp\" method=\"ScanStatus\"/></module>";
-                host.Send(PageHost.WM_MODULECOMM, strScanStatus);
+                host.Send(MainPage.WM_MODULECOMM, strScanStatus);
                 Assert.All(host.Windows, w => Assert.Equal("Module comm: " + strScanStatus, Texts(w.Received).Last()));
 
                 host.CommonTasks.ActionsList.Clear();
-                host.Send(PageHost.WM_MODULECOMM, "<module><call caller=\"ScanSubNodesUI\" method=\"UpdateToolbar\"/></module>");
+                host.Send(MainPage.WM_MODULECOMM, "<module><call caller=\"ScanSubNodesUI\" method=\"UpdateToolbar\"/></module>");
                 Assert.Equal(5, host.CommonTasks.ActionsList.Count);
                 host.CommonTasks.ActionsList.Clear();
-                host.Send(PageHost.WM_UPDATETOOLBAR);
+                host.Send(MainPage.WM_UPDATETOOLBAR);
                 Assert.Equal(5, host.CommonTasks.ActionsList.Count);
 
                 window.Controls.Find("textBoxNewName", true).Single().Text = "Open ports (weekly)";
@@ -233,15 +233,15 @@ namespace AnalyzeUI.Tests
             {
                 string[] reports = { "ExecutiveReport_NetworkVulnerabilitySummary", "ExecutiveReport_VulnerableHostsBasedOnVulnerabilityLevel",
                     "ExecutiveReport_NetworkPatchingStatus", "ExecutiveReport_SoftwareAudit", "ExecutiveReport_OperatingSystemAndServicePackDistribution" };
-                host.Send(PageHost.WM_BROADCAST_SCANSTATE_TO_EXECUTIVE_REPORTS, "<scan state='running'/>");
+                host.Send(MainPage.WM_BROADCAST_SCANSTATE_TO_EXECUTIVE_REPORTS, "<scan state='running'/>");
                 Assert.All(reports, id => Assert.Equal("Request from " + host.Page.ID + ": BroadcastFromDelphiPlugin <scan state='running'/>", Texts(host.Part(id).Received).Last()));
 
                 string[] profiles = { "idScanProfiles_Complete", "idScanProfiles_Vulnerability", "idScanProfiles_NSAudit" };
-                host.Send(PageHost.WM_PROFILESUPDATE);
+                host.Send(MainPage.WM_PROFILESUPDATE);
                 Assert.All(profiles, id => Assert.Contains(": UpdateProfilesList ", Texts(host.Part(id).Received).Last()));
                 Assert.Contains("from framework <module><call caller=\"OptionsUI\" module=\"SecurityScannerUI\"", Texts(host.Part("idSecurityScanner").Received).Last());
 
-                host.Send(PageHost.WM_REFRESH_MESSAGE);
+                host.Send(MainPage.WM_REFRESH_MESSAGE);
                 string[] refreshed = { "idOperationsUpdates", "idRemediationDeployment", "idScanProfiles_Complete", "idScanProfiles_Vulnerability",
                     "idScanProfiles_NSAudit", "idAnalyzeUI", "idAppsInventory" };
                 Assert.All(refreshed, id => Assert.Equal("Request from " + host.Page.ID + ": Refresh ", Texts(host.Part(id).Received).Last()));
@@ -306,7 +306,7 @@ namespace AnalyzeUI.Tests
             using (PageHost host = new PageHost())
             {
                 PlaceholderPage part = host.Shown;
-                host.Send(PageHost.WM_SETSTATUSBARTEXT, "Scanning computers");
+                host.Send(MainPage.WM_SETSTATUSBARTEXT, "Scanning computers");
                 int nSelected = Texts(part.Received).Count(l => l == "OnSelect");
 
                 host.Page.OnSelect();

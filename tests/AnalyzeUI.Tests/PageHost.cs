@@ -31,13 +31,6 @@ namespace AnalyzeUI.Tests
             "<filter category='2' id='F3' name='Open ports'/>" +
             "</filters>";
 
-        public const int WM_SETSTATUSBARTEXT = 0x400 + 13;
-        public const int WM_MODULECOMM = 0x400 + 14;
-        public const int WM_UPDATETOOLBAR = 0x400 + 15;
-        public const int WM_BROADCAST_SCANSTATE_TO_EXECUTIVE_REPORTS = 0x400 + 18;
-        public const int WM_PROFILESUPDATE = 0x400 + 19;
-        public const int WM_REFRESH_MESSAGE = 0x400 + 22;
-
         [DllImport("user32", CharSet = CharSet.Auto)]
         static extern IntPtr SendMessage(IntPtr hWnd, int wMsg, IntPtr wParam, IntPtr lParam);
 

@@ -114,12 +114,12 @@ namespace AnalyzeUI.Tests
             using (PageHost host = new PageHost())
             {
                 string strScan = "<module><call caller=\"ScanFiltersUI\" module=\"SecurityScannerUI\" method=\"StartScan\"/></module>";
-                host.Send(PageHost.WM_MODULECOMM, strScan);
+                host.Send(MainPage.WM_MODULECOMM, strScan);
                 Assert.Equal("Request from " + host.Page.ID + ": from framework " + strScan, JobTests.Texts(host.Part("idSecurityScanner").Received).Last());
 
                 string strCompare = "<module><call caller=\"ScanFiltersUI\" module=\"compareui\" run_in_background=\"1\" method=\"Compare\"/></module>";
                 PlaceholderPage compare = host.Part("compareui");
-                host.Send(PageHost.WM_MODULECOMM, strCompare);
+                host.Send(MainPage.WM_MODULECOMM, strCompare);
                 Assert.Empty(compare.Received);
                 Application.DoEvents();
                 Assert.Equal("Request from " + host.Page.ID + ": from framework " + strCompare, JobTests.Texts(compare.Received).Last());
@@ -131,7 +131,7 @@ namespace AnalyzeUI.Tests
         {
             using (PageHost host = new PageHost())
             {
-                host.Send(PageHost.WM_MODULECOMM, "<module><call caller=\"ScanSubNodesUI\" method=\"Delete\"/></module>");
+                host.Send(MainPage.WM_MODULECOMM, "<module><call caller=\"ScanSubNodesUI\" method=\"Delete\"/></module>");
                 Assert.Equal(3, host.FilterTree.Nodes.Count);
                 Assert.Contains("[ERROR]", host.Log.ToString());
 
