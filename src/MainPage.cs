@@ -88,7 +88,7 @@ namespace AnalyzeUI
         const string IDS_Request_Method_Refresh                 = "Refresh";
         const string IDS_Request_Method_ReportPackWasInstalled  = "ReportPackWasInstalled";
 
-        //Used by the CheckIfExist method
+        //Used by the GetInstalledPrerequisite method
         const int IDN_InstalledPrerequisite_None            = 0;
         const int IDN_InstalledPrerequisite_ReportCenter    = 2;
         const int IDN_InstalledPrerequisite_ReportPack      = 3;
@@ -732,7 +732,7 @@ namespace AnalyzeUI
         //Modified to be more reliable in checking at this stage, given all of the possibilities involved
         //which start with the direct entries which are put into the registry under reportcenter
         //root key during activation on the server.
-        private int CheckIfExist()
+        private int GetInstalledPrerequisite()
         {
             // The result is 0 for neither, 2 for ReportCenter only, and 3 when the report pack key
             // also exists. Any exception leaves the last level reached.
@@ -772,7 +772,7 @@ namespace AnalyzeUI
             }
             catch (Exception err)
             {
-                GFILog.LogError("CheckIfExist Error {0}.", err.Message);
+                GFILog.LogError("GetInstalledPrerequisite Error {0}.", err.Message);
             }
             return ret;
         }
@@ -783,7 +783,7 @@ namespace AnalyzeUI
         {
             bool ret = false;
 
-            int installedPrerequisite = CheckIfExist();
+            int installedPrerequisite = GetInstalledPrerequisite();
             // Only level 3 counts as installed. ReportCenter alone gives false.
             if (IDN_InstalledPrerequisite_ReportPack == installedPrerequisite)
             {
